@@ -30,14 +30,14 @@ namespace WorkTimeMangement.Libraries
 
         /// <summary>
         /// The data file is Data\worktime.xml in the program's folder, found by cutting the
-        /// assembly path at its last backslash.
+        /// assembly path at its last directory separator.
         /// </summary>
         public static string WorkTimeDataPath
         {
             get
             {
                 string path = Assembly.GetExecutingAssembly().Location;
-                path = path.Substring(0, path.LastIndexOf("\\"));
+                path = path.Substring(0, path.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
                 return path + "\\Data\\worktime.xml";
             }
         }
