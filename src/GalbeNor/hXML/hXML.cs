@@ -363,7 +363,7 @@ namespace GalbeNor.hXML
 		/// <summary>
 		/// Swaps &lt;, &gt; and &amp; for substitutes so values are not written as markup.
 		/// XMLclearSafe reverses this, so text already holding «, » or ∞ comes back as &lt;, &gt;
-		/// or &amp; after a save and filtered load.
+		/// or &amp; after a save and load.
 		/// </summary>
 		public static string XMLmakeSafe(string input)
 		{
@@ -383,7 +383,7 @@ namespace GalbeNor.hXML
 		
 		/// <summary>
 		/// Builds the whole tree. The FileStream is opened outside the try, so a missing file
-		/// throws to the caller, while a parse error returns null. Text is stored without
+		/// throws to the caller, while a parse error returns null. Text goes through
 		/// XMLclearSafe.
 		/// </summary>
 		public static hXmlElement LoadXMLFile(string FileName)
@@ -427,7 +427,7 @@ namespace GalbeNor.hXML
     					// The indentation written by write2xml arrives as Whitespace nodes, not
     					// Text, so it never overwrites a value.
     					case XmlNodeType.Text:
-    						parentElm.Value = tr.Value;
+    						parentElm.Value = XMLclearSafe(tr.Value);
     						break;
     					
     					case XmlNodeType.Attribute:
