@@ -71,7 +71,7 @@ public class FormTests : IDisposable
 		return Resources.GetProperty(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null, null);
 	}
 
-	static string Log()
+	internal static string Log()
 	{
 		using (var s = new FileStream("C:/WorkTimeManagement/LoggingText.txt", FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			return new StreamReader(s).ReadToEnd();
