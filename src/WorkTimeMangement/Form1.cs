@@ -44,6 +44,7 @@ namespace WorkTimeMangement
 		private void cbProjects_SelectedValueChanged(object sender, EventArgs e)
 		{
 			cBSections.Items.Clear();
+			cSection = null;
 			cBSections.Items.AddRange(((Project)cbProjects.SelectedItem).Sections);
 		}
 
@@ -103,6 +104,8 @@ namespace WorkTimeMangement
 			Icon.Dispose();
 			nIcon.Icon = temp;
 			this.Icon = temp;
+			graphic.Dispose();
+			br.Dispose();
 			bitmap.Dispose();
 		}
 

@@ -128,7 +128,6 @@ public class FormTests : IDisposable
 					foreach (FieldInfo f in open.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
 						if (f.FieldType == typeof(string) && f.GetValue(open) != null && shown == null)
 							shown = (string)f.GetValue(open);
-					closer.Stop();
 					open.Close();
 					return;
 				}
@@ -138,6 +137,15 @@ public class FormTests : IDisposable
 		Assert.Equal("Please choose a section before start!", shown);
 		Assert.False(Get<Timer>("timer1").Enabled);
 		Assert.True(Get<ComboBox>("cbProjects").Enabled);
+
+		// A section chosen under another project does not carry over to the new one.
+		shown = null;
+		Choose(0, 1);
+		Get<ComboBox>("cbProjects").SelectedIndex = 1;
+		Get<Button>("btnStart").PerformClick();
+		closer.Stop();
+		Assert.Equal("Please choose a section before start!", shown);
+		Assert.False(Get<Timer>("timer1").Enabled);
 	}
 
 	[Fact]
