@@ -39,6 +39,7 @@ public class HxmlTests : IDisposable
 		Assert.Equal(2, root.ChildElements.Count);
 		Assert.Same(root, ((hXmlElement)root.ChildElements[1]).Parent);
 		Assert.Equal("Y", new hXML(file).GetElement("Name", 1).Value);
+		Assert.Equal(2, hXML.LoadXMLFile(Write("<R><E/><F k=\"1\"/></R>")).ChildElements.Count);
 	}
 
 	[Fact]
@@ -56,6 +57,7 @@ public class HxmlTests : IDisposable
 		Assert.Equal("2", match.GetAttribute("id"));
 		Assert.Equal("1", match.GetElement("T").Value);
 		Assert.Equal("1", new hXML(file, "Name", "X").Elements.GetAttribute("id"));
+		Assert.Equal("P", hXML.LoadXMLFile(Write("<R><P><E/><Name>X</Name></P></R>"), "Name", "X").Name);
 	}
 
 	[Fact]
@@ -72,6 +74,7 @@ public class HxmlTests : IDisposable
 		hXML x = new hXML();
 		x.Elements = new hXmlElement("R");
 		x.Elements.AddAttribute("n", "1");
+		x.Elements.AddAttribute("q", "say \"hi\"");
 		x.Elements.AddChild("V", "<a & b>");
 		x.Elements.AddChild("E").AddChild("F", "2");
 		string file = Path.Combine(dir, "saved.xml");
@@ -80,6 +83,7 @@ public class HxmlTests : IDisposable
 
 		hXML back = new hXML(file);
 		Assert.Equal("1", back.Elements.GetAttribute("n"));
+		Assert.Equal("say \"hi\"", back.Elements.GetAttribute("q"));
 		Assert.Equal("<a & b>", back.GetElement("V").Value);
 		Assert.Equal("", back.GetElement("E").Value);
 		back.GetElement("F").Value = "3";
@@ -111,7 +115,9 @@ public class HxmlTests : IDisposable
 		Assert.Same(root, root.GetElement("A", 5));
 		Assert.Null(root.GetElement("A", "k", "2"));
 		Assert.Null(root.GetElement("A", "v"));
-		Assert.Null(new hXML(Write("<A>")).GetElement("A"));
+		hXML failed = new hXML(Write("<A>"));
+		Assert.Null(failed.GetElement("A"));
+		Assert.Null(failed.GetElement("A", "k", "1"));
 	}
 
 	[Fact]
@@ -123,6 +129,9 @@ public class HxmlTests : IDisposable
 		Assert.Equal(new[] { "1", "3" }, Values(x.GetListElements("S", "t", "a", -1)));
 		Assert.Equal(new[] { "1" }, Values(x.GetListElements("S", "t", "a", 1)));
 		Assert.Null(x.GetListElements("S", "t", "c", 0));
+		hXML failed = new hXML(Write("<S>"));
+		Assert.Null(failed.GetListElements("S", 0));
+		Assert.Null(failed.GetListElements("S", "t", "a", 0));
 	}
 
 	[Fact]

@@ -404,8 +404,9 @@ namespace GalbeNor.hXML
     				{
     					case XmlNodeType.Element:
     						// parentElm is the open element: a start tag adds a child and
-    						// descends, an EndElement climbs to Parent. write2xml always writes
-    						// explicit end tags, which keeps the two in step.
+    						// descends, an EndElement climbs to Parent. An empty element such as
+    						// <a/> has no EndElement, so it climbs back at once.
+    						bool isEmpty = tr.IsEmptyElement;
     						if (root == null)
     						{
     							root = new hXmlElement(tr.Name);
@@ -421,6 +422,10 @@ namespace GalbeNor.hXML
     							{
     								parentElm.AddAttribute(tr.Name, tr.Value);
     							}
+    						}
+    						if (isEmpty)
+    						{
+    							goto case XmlNodeType.EndElement;
     						}
     						break;
     					
@@ -475,6 +480,8 @@ namespace GalbeNor.hXML
 					switch (tr.NodeType)
 					{
 						case XmlNodeType.Element:
+							// An empty element such as <a/> has no EndElement, so it is closed here.
+							bool isEmpty = tr.IsEmptyElement;
 							if (parentElm == null)
 							{
 								parentElm = new hXmlElement(tr.Name);
@@ -489,6 +496,10 @@ namespace GalbeNor.hXML
 								{
 									parentElm.AddAttribute(tr.Name, tr.Value);
 								}
+							}
+							if (isEmpty)
+							{
+								goto case XmlNodeType.EndElement;
 							}
 							break;
 						
@@ -537,14 +548,21 @@ namespace GalbeNor.hXML
 		public static void SaveXMLFile(hXmlElement e, string FileName)
 		{
 			StreamWriter writer = new StreamWriter(FileName);
+			try
+			{
 				writer.Write("<?xml version=\"1.0\"?>");
 				write2xml(writer, e, "");
+			}
+			finally
+			{
 				writer.Close();
+			}
 		}
 		
 		/// <summary>
-		/// Names are written as they are; only values go through XMLmakeSafe. An element with both
-		/// a value and children writes the value straight after its start tag.
+		/// Names are written as they are; only values go through XMLmakeSafe, and a quote in an
+		/// attribute is written as &amp;quot;. An element with both a value and children writes
+		/// the value straight after its start tag.
 		/// </summary>
 		public static void write2xml(StreamWriter w, hXmlElement e, string Indent)
 		{
@@ -555,7 +573,7 @@ namespace GalbeNor.hXML
 				for (i = 0; i <= e.Attributes.Count - 1; i++)
 				{
 					hXmlAttributes Attr = (hXmlAttributes)e.Attributes[i];
-					line += Attr.Name + "=\"" + XMLmakeSafe(Attr.Value) + "\" ";
+					line += Attr.Name + "=\"" + XMLmakeSafe(Attr.Value).Replace("\"", "&quot;") + "\" ";
 				}
 			}
 			line += ">";
@@ -651,6 +669,10 @@ namespace GalbeNor.hXML
 		
 		public hXmlElement GetElement(hXmlElement inElm, string inName, string inAttr, string inValue, ref int index)
 		{
+			if (inElm == null)
+			{
+				return null;
+			}
 			if (inElm.Name == inName)
 			{
 				if (inElm.CheckAttribute(inAttr, inValue) > -1)
@@ -769,6 +791,10 @@ namespace GalbeNor.hXML
 		/// </summary>
 		public hXmlElement GetListElements(ref System.Collections.ArrayList result, hXmlElement inElm, string inName, int Count)
 		{
+			if (inElm == null)
+			{
+				return null;
+			}
 			if (inElm.Name == inName)
 			{
                 result.Add(inElm);
@@ -796,6 +822,10 @@ namespace GalbeNor.hXML
 		
 		public hXmlElement GetListElements(ref System.Collections.ArrayList result, hXmlElement inElm, string inName, string inAttr, string inValue, int Count)
 		{
+			if (inElm == null)
+			{
+				return null;
+			}
 			if (inElm.Name == inName)
 			{
 				if (inElm.CheckAttribute(inAttr, inValue) > -1)
