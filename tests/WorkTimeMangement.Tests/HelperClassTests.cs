@@ -93,13 +93,13 @@ public class HelperClassTests
 		Assert.Equal("NO INFORMATION", Column(none, "Name"));
 		Assert.Equal("0", Column(none, "DTCount"));
 		Assert.Equal("0", Column(HelperClass.DataTableSum(Table(), "Name", "Amount"), "Sum"));
-		Assert.Equal("100000 3", Column(HelperClass.DataTableSum(Table("A", "1", "A", "x", "B", "3"), "Name", "Amount"), "Sum"));
+		Assert.Equal("3 2", Column(HelperClass.DataTableSum(Table("A", null, "A", "2", "A", "", "B", "3"), "Name", "Amount"), "Sum"));
 	}
 
 	[Fact]
 	public void Number2StrMoneyGroupsDigitsBehindTheCurrency()
 	{
-		Assert.Equal("$1,234,567.5", HelperClass.Number2StrMoney(1234567.5, "$"));
+		Assert.Equal("$1,234,567.50", HelperClass.Number2StrMoney(1234567.5, "$"));
 		Assert.Equal("€1,000.00", HelperClass.Number2StrMoney("999.999", "€"));
 		Assert.Equal("£0.00", HelperClass.Number2StrMoney("x"));
 		Assert.Equal("£123.45", HelperClass.Number2StrMoney(123.45));

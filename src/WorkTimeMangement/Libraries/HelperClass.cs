@@ -258,14 +258,14 @@ namespace WorkTimeMangement.Libraries
                 if (result >= 0)
                 {
                     OutputDT.Rows[result]["DTCount"] = int.Parse(OutputDT.Rows[result]["DTCount"].ToString()) + 1;
-                    OutputDT.Rows[result]["Sum"] = Convert2Float(OutputDT.Rows[result]["Sum"]) + Convert2Float(inputDataTable.Rows[i][SumColName]);
+                    OutputDT.Rows[result]["Sum"] = Convert2Float(OutputDT.Rows[result]["Sum"], 0) + Convert2Float(inputDataTable.Rows[i][SumColName], 0);
                 }
                 else
                 {
                     DataRow R = OutputDT.NewRow();
                     R[ColName] = inputDataTable.Rows[i][ColName];
                     // The first value of a group is stored as is, while later ones go through
-                    // Convert2Float, where an unparsable value adds 99999.
+                    // Convert2Float, where an empty or unparsable value adds 0.
                     R["Sum"] = inputDataTable.Rows[i][SumColName];
                     R["DTCount"] = 1;
                     OutputDT.Rows.Add(R);
@@ -291,8 +291,7 @@ namespace WorkTimeMangement.Libraries
 
         /// <summary>
         /// Rounds to 2 places, adds a comma every 3 integer digits, and puts the currency text
-        /// first. Example: 1234567.5 with "$" gives "$1,234,567.5", because one decimal digit is
-        /// not padded to two. Unparsable input counts as 0.
+        /// first. Example: 1234567.5 with "$" gives "$1,234,567.50". Unparsable input counts as 0.
         /// </summary>
         public static string Number2StrMoney(object inputObject, string Currency)
         {
@@ -300,22 +299,22 @@ namespace WorkTimeMangement.Libraries
             Input = Math.Round(Input, 2);
             string output = Input.ToString();
 
-            // ".00" is added only when there is no "." at all, and the split assumes "." is the
-            // culture's decimal separator.
+            // ".00" is added when there is no "." at all and one decimal digit is padded to two;
+            // the split assumes "." is the culture's decimal separator.
             if (output.IndexOf(".") < 0)
                 output += ".00";
 
-            string last = output.Substring(output.IndexOf("."));
+            string last = output.Substring(output.IndexOf(".")).PadRight(3, '0');
             string first = output.Substring(0, output.IndexOf("."));
 
             int count = 0;
             output = "";
 
-            // Works from the right so that commas fall every 3 digits; a minus sign counts as a
-            // digit, so -123456 gives "-,123,456".
+            // Works from the right so that commas fall every 3 digits; a minus sign gets no comma,
+            // so -123456 gives "-123,456".
             for (int i = first.Length - 1; i >= 0; i--)
             {
-                if (count % 3 == 0 && count != 0)
+                if (count % 3 == 0 && count != 0 && first[i] != '-')
                 {
                     output = "," + output;
                 }
@@ -340,7 +339,7 @@ namespace WorkTimeMangement.Libraries
             if (output.IndexOf(".") < 0)
                 output += ".00";
 
-            string last = output.Substring(output.IndexOf("."));
+            string last = output.Substring(output.IndexOf(".")).PadRight(3, '0');
             string first = output.Substring(0, output.IndexOf("."));
 
             int count = 0;
@@ -348,7 +347,7 @@ namespace WorkTimeMangement.Libraries
 
             for (int i = first.Length - 1; i >= 0; i--)
             {
-                if (count % 3 == 0 && count != 0)
+                if (count % 3 == 0 && count != 0 && first[i] != '-')
                 {
                     output = "," + output;
                 }
