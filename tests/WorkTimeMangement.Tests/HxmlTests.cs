@@ -74,7 +74,7 @@ public class HxmlTests : IDisposable
 		hXML x = new hXML();
 		x.Elements = new hXmlElement("R");
 		x.Elements.AddAttribute("n", "1");
-		x.Elements.AddAttribute("q", "say \"hi\"");
+		x.Elements.AddAttribute("q", "say \"hi\" & <go>");
 		x.Elements.AddChild("V", "<a & b>");
 		x.Elements.AddChild("E").AddChild("F", "2");
 		string file = Path.Combine(dir, "saved.xml");
@@ -83,7 +83,7 @@ public class HxmlTests : IDisposable
 
 		hXML back = new hXML(file);
 		Assert.Equal("1", back.Elements.GetAttribute("n"));
-		Assert.Equal("say \"hi\"", back.Elements.GetAttribute("q"));
+		Assert.Equal("say \"hi\" & <go>", back.Elements.GetAttribute("q"));
 		Assert.Equal("<a & b>", back.GetElement("V").Value);
 		Assert.Equal("", back.GetElement("E").Value);
 		back.GetElement("F").Value = "3";

@@ -9,8 +9,8 @@ using System.Collections;
 namespace GalbeNor.hXML
 {
 	/// <summary>
-	/// Name/value pair for one attribute. Values are stored as read from the file; write2xml passes
-	/// them through XMLmakeSafe on output.
+	/// Name/value pair for one attribute. Values pass through XMLclearSafe on load and through
+	/// XMLmakeSafe on output, as element values do.
 	/// </summary>
 	public class hXmlAttributes
 	{
@@ -383,8 +383,8 @@ namespace GalbeNor.hXML
 		
 		/// <summary>
 		/// Builds the whole tree. The FileStream is opened outside the try, so a missing file
-		/// throws to the caller, while a parse error returns null. Text goes through
-		/// XMLclearSafe.
+		/// throws to the caller, while a parse error returns null. Text and attribute values go
+		/// through XMLclearSafe.
 		/// </summary>
 		public static hXmlElement LoadXMLFile(string FileName)
 		{
@@ -420,7 +420,7 @@ namespace GalbeNor.hXML
     						{
     							while (tr.MoveToNextAttribute())
     							{
-    								parentElm.AddAttribute(tr.Name, tr.Value);
+    								parentElm.AddAttribute(tr.Name, XMLclearSafe(tr.Value));
     							}
     						}
     						if (isEmpty)
@@ -494,7 +494,7 @@ namespace GalbeNor.hXML
 							{
 								while (tr.MoveToNextAttribute())
 								{
-									parentElm.AddAttribute(tr.Name, tr.Value);
+									parentElm.AddAttribute(tr.Name, XMLclearSafe(tr.Value));
 								}
 							}
 							if (isEmpty)
