@@ -201,38 +201,32 @@ namespace GalbeNor.hXML
 		
 		public hXmlElement GetElement(string inName, string inAttr, string inValue)
 		{
-			hXmlElement ptr = this;
-			return GetElement(ptr, inName, inAttr, inValue);
+			return GetElement(this, inName, inAttr, inValue);
 		}
 		
 		public hXmlElement GetElement(string inName, string inValue)
 		{
-			hXmlElement ptr = this;
-			return GetElement(ptr, inName, inValue);
+			return GetElement(this, inName, inValue);
 		}
 		
 		public hXmlElement GetElement(string inName)
 		{
-			hXmlElement ptr = this;
-			return GetElement(ptr, inName);
+			return GetElement(this, inName);
 		}
 		
 		public hXmlElement GetElement(string inName, string inAttr, string inValue, int index)
 		{
-			hXmlElement ptr = this;
-			return GetElement(ptr, inName, inAttr, inValue, ref index);
+			return GetElement(this, inName, inAttr, inValue, ref index);
 		}
 		
 		public hXmlElement GetElement(string inName, string inValue, int index)
 		{
-			hXmlElement ptr = this;
-			return GetElement(ptr, inName, inValue, ref index);
+			return GetElement(this, inName, inValue, ref index);
 		}
 		
 		public hXmlElement GetElement(string inName, int index)
 		{
-			hXmlElement ptr = this;
-			return GetElement(ptr, inName, ref index);
+			return GetElement(this, inName, ref index);
 		}
 		
 		public hXmlElement GetElement(hXmlElement inElm, string inName, string inAttr, string inValue)
@@ -435,10 +429,6 @@ namespace GalbeNor.hXML
     						parentElm.Value = XMLclearSafe(tr.Value);
     						break;
     					
-    					case XmlNodeType.Attribute:
-    						String text = tr.Value + tr.Name;
-    						break;
-    					
     					case XmlNodeType.EndElement:
     						parentElm = parentElm.Parent;
     						break;
@@ -447,9 +437,8 @@ namespace GalbeNor.hXML
     			tr.Close();
     			return root;
 			}
-			catch(Exception e)
+			catch(Exception)
 			{
-				string s = e.Message;
 				return null;
 			}
 			finally
@@ -507,10 +496,6 @@ namespace GalbeNor.hXML
 							parentElm.Value = XMLclearSafe(tr.Value);
 							break;
 						
-						case XmlNodeType.Attribute:
-							string text = tr.Value + tr.Name;
-							break;
-						
 						case XmlNodeType.EndElement:
 							if (parentElm.Name == condName && parentElm.Value == condValue)
 							{
@@ -530,9 +515,8 @@ namespace GalbeNor.hXML
                 tr.Close();                
                 return root;
 			}
-			catch(Exception e)
+			catch(Exception)
 			{
-				string s = e.Message;                
                 return null;
 			}
 			finally
@@ -633,26 +617,22 @@ namespace GalbeNor.hXML
 
         public hXmlElement GetElement(string inName, string inAttr, string inValue)
 		{
-			hXmlElement ptr = Elements;
-			return GetElement(ptr, inName, inAttr, inValue);
+			return GetElement(Elements, inName, inAttr, inValue);
 		}
 		
 		public hXmlElement GetElement(string inName)
 		{
-			hXmlElement ptr = Elements;
-			return GetElement(ptr, inName);
+			return GetElement(Elements, inName);
 		}
 		
 		public hXmlElement GetElement(string inName, string inAttr, string inValue, int index)
 		{
-			hXmlElement ptr = Elements;
-			return GetElement(ptr, inName, inAttr, inValue, ref index);
+			return GetElement(Elements, inName, inAttr, inValue, ref index);
 		}
 		
 		public hXmlElement GetElement(string inName, int index)
 		{
-			hXmlElement ptr = Elements;
-            return GetElement(ptr, inName, ref index);
+            return GetElement(Elements, inName, ref index);
 		}
 
         public hXmlElement GetElement(hXmlElement inElm, string inName, string inAttr, string inValue)
@@ -743,9 +723,7 @@ namespace GalbeNor.hXML
 		{
             System.Collections.ArrayList resultList = new System.Collections.ArrayList();
             
-			hXmlElement ptr;
-            ptr = Elements;
-			ptr = GetListElements(ref resultList, ptr, inName, Count);
+			GetListElements(ref resultList, Elements, inName, Count);
             if (resultList.Count > 0)
             {
                 hXmlElement[] arr_hXmlElement = new hXmlElement[resultList.Count];
@@ -766,9 +744,7 @@ namespace GalbeNor.hXML
 		{
             System.Collections.ArrayList resultList = new System.Collections.ArrayList();
             
-			hXmlElement ptr;
-            ptr = Elements;
-			ptr = GetListElements(ref resultList, ptr, inName, inAttr, inValue, Count);
+			GetListElements(ref resultList, Elements, inName, inAttr, inValue, Count);
             if (resultList.Count > 0)
             {
                 hXmlElement[] arr_hXmlElement = new hXmlElement[resultList.Count];
