@@ -75,7 +75,7 @@ namespace WorkTimeMangement.Libraries
                         // Keeps the source element with the section so it stays linked to its XML
                         // node.
                         s.XMLAssociated = hxeSection;
-                        p.ArrSections_.Add(s);
+                        p.ArrSections.Add(s);
                         // Each section is added both to its project and to the global list, so
                         // ArlSections.Count is the total across all projects.
                         ArlSections.Add(s);

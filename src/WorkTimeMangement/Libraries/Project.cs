@@ -33,12 +33,12 @@ namespace WorkTimeMangement.Libraries
         }
 
 
-        ArrayList ArrSections = new ArrayList();
+        ArrayList _ArrSections = new ArrayList();
 
-        public ArrayList ArrSections_
+        public ArrayList ArrSections
         {
-            get { return ArrSections; }
-            set { ArrSections = value; }
+            get { return _ArrSections; }
+            set { _ArrSections = value; }
         }
         /// <summary>
         /// Builds a new typed array on every call; adding to it does not change the project, and a
@@ -48,7 +48,7 @@ namespace WorkTimeMangement.Libraries
         {
             get
             {
-                return (Section[]) ArrSections.ToArray(typeof(Section));
+                return (Section[]) _ArrSections.ToArray(typeof(Section));
             }
         }
 
