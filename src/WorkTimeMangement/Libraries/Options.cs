@@ -55,9 +55,7 @@ namespace WorkTimeMangement.Libraries
                 nProjects = HelperClass.Convert2Int(hxe.GetAttribute("nProjects"));
                 nSections = HelperClass.Convert2Int(hxe.GetAttribute("nSections"));
 
-                hXmlElement[] ProjectsArr = (hXmlElement[]) hxe.ChildElements.ToArray(typeof(hXmlElement));
-
-                foreach (hXmlElement hxeProject in ProjectsArr)
+                foreach (hXmlElement hxeProject in hxe.ChildElements)
                 {
                     Project p = new Project();
                     p.ID = HelperClass.Convert2Int(hxeProject.GetAttribute("Pid"));
